@@ -46,6 +46,25 @@ namespace Interop.NmxAdptr
     }
 
     /// <summary>
+    /// The folders of a platform in which a file's version is looked up.
+    /// </summary>
+    public enum MxFileLocationEnum
+    {
+        MxInstallFolder,
+        MxSystemFolder
+    }
+
+    /// <summary>
+    /// The base version-information interface; nothing in the project calls its members, so none are declared.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid("E87A8951-FF08-486E-96C7-1D94D80FFEC5")]
+    [System.Runtime.InteropServices.ComImport()]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IVersionInformation
+    {
+    }
+
+    /// <summary>
     /// Derived from IVersionInformation, so these methods sit after the base interface's slots in
     /// the vtable; their declaration order must not change.
     /// </summary>
