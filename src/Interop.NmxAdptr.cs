@@ -45,18 +45,14 @@ namespace Interop.NmxAdptr
         public ushort signature;
     }
 
-    /// <summary>
-    /// The folders of a platform in which a file's version is looked up.
-    /// </summary>
+    /// <summary>The folders of a platform in which a file's version is looked up.</summary>
     public enum MxFileLocationEnum
     {
         MxInstallFolder,
         MxSystemFolder
     }
 
-    /// <summary>
-    /// The base version-information interface; nothing in the project calls its members, so none are declared.
-    /// </summary>
+    /// <summary>The base of IVersionInformation2; no member of it is called here.</summary>
     [System.Runtime.InteropServices.Guid("E87A8951-FF08-486E-96C7-1D94D80FFEC5")]
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
